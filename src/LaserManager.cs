@@ -1,0 +1,56 @@
+using UnityEngine;
+
+public class LaserManager : MonoBehaviour
+{
+
+    public GameObject _laser_Tubo;
+    public GameObject _prefab_LaserRayo;
+    public GameObject _prefab_LaserRayoFin;
+    private GameObject _tmpRayo;
+
+    public Sprite _spriteExplosion;
+
+    public Vector3 _clickPoint;
+
+
+    void Awake()
+    {
+    }
+
+    public void setPosition(Vector3 clickPosition)
+    {
+        _clickPoint = clickPosition;
+        createLaserToPoint();
+    }
+
+    /// <summary>
+    /// Fires a ray sprite from just above and in front of the tube toward _clickPoint.
+    /// </summary>
+    public void createLaserToPoint()
+    {
+        // Rotating by zero leaves the tube as it is; the later rotation adds to any earlier one.
+        _laser_Tubo.transform.Rotate(0, 0, 0);
+        Vector3 o = _laser_Tubo.transform.position;
+        Vector3 startPos = new Vector3(o.x, _laser_Tubo.transform.position.y + .5f, _laser_Tubo.transform.position.z - .5f);
+        // Vector3.Angle measures between the two points as vectors from the world origin, not the
+        // direction from start to click.
+        float angle = Vector3.Angle(startPos, _clickPoint);
+        Debug.Log(angle);
+        _laser_Tubo.transform.Rotate(0, 0, 90-angle);
+
+        this._tmpRayo = (GameObject)Instantiate(this._prefab_LaserRayo, startPos, Quaternion.identity);
+        this._tmpRayo.transform.parent = this.transform;
+        
+        // Moves the ray in 0.2 seconds, keeping the manager's z instead of the click's.
+        iTween.MoveTo(this._tmpRayo, iTween.Hash("x", _clickPoint.x, "y", _clickPoint.y, "z", this.transform.position.z, "time", .2f));
+    }
+
+    void OnCollisionEnter2D()
+    {
+    }
+
+    void Update()
+    {
+    }
+
+}
