@@ -128,6 +128,9 @@ public class GuiNumbersManager : MonoBehaviour {
 	}
 
 	public void scaleAllObjects(float scale){
+		for(int a=0; a < _numObjs.Length;a++){
+			_numObjs[a].transform.localScale = new Vector3(scale,scale,scale);
+		}
 	}
 	
 	/// <summary>
