@@ -524,7 +524,7 @@ public class GameManager : MonoBehaviour {
 				PlayerPrefs.SetString("_levelStars",levelInfoJoint);
 				
 				//si se pasa el nivel
-				if(_totalStarsSystem >= 2){		//mod subidas de nivel
+				if(_totalStarsSystem >= 2 && _actualLevel < levelInfoSplitted.Length){		//mod subidas de nivel
 					int _levelActual = PlayerPrefs.GetInt("_levelSelected");
 					_levelActual = _levelActual + 1;
 					PlayerPrefs.SetInt("_levelSelected",_levelActual);
