@@ -13,13 +13,13 @@ namespace UnityEngine
 		public Sprite(string name, float width, float height)
 		{
 			this.name = name;
-			bounds = new Bounds(new Vector3(), new Vector3(width, height, 0));
+			bounds = new Bounds { size = new Vector3(width, height, 0) };
 		}
 	}
 
 	public class Renderer : Component
 	{
-		public Bounds bounds { get { return new Bounds(transform.position, Engine.Box(gameObject)); } }
+		public Bounds bounds { get { return new Bounds { size = Engine.Box(gameObject) }; } }
 	}
 
 	public class SpriteRenderer : Renderer
