@@ -44,7 +44,8 @@ public class LanguageManager : MonoBehaviour {
 
 
         // Unknown codes are still stored in _LanguageSelected but leave lanType as it was.
-        if (_LanguageSelected != language)
+        // A saved language arrives already in _LanguageSelected, so lanType is checked too.
+        if (_LanguageSelected != language || lanType.ToString() != language)
         {
             if (language == "ESP")
             {

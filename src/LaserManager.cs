@@ -28,13 +28,13 @@ public class LaserManager : MonoBehaviour
     /// </summary>
     public void createLaserToPoint()
     {
-        // Rotating by zero leaves the tube as it is; the later rotation adds to any earlier one.
-        _laser_Tubo.transform.Rotate(0, 0, 0);
+        // Sets the tube upright again, so the rotation below does not add to an earlier one.
+        _laser_Tubo.transform.eulerAngles = new Vector3(0, 0, 0);
         Vector3 o = _laser_Tubo.transform.position;
         Vector3 startPos = new Vector3(o.x, _laser_Tubo.transform.position.y + .5f, _laser_Tubo.transform.position.z - .5f);
-        // Vector3.Angle measures between the two points as vectors from the world origin, not the
-        // direction from start to click.
-        float angle = Vector3.Angle(startPos, _clickPoint);
+        // The angle from the left of the direction from start to click on the screen's plane:
+        // 90 straight above, so 90-angle turns the upright tube toward the click.
+        float angle = Vector3.Angle(new Vector3(-1, 0, 0), new Vector3(_clickPoint.x - startPos.x, _clickPoint.y - startPos.y, 0));
         Debug.Log(angle);
         _laser_Tubo.transform.Rotate(0, 0, 90-angle);
 

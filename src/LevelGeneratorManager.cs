@@ -244,13 +244,13 @@ public class LevelGeneratorManager : MonoBehaviour {
         int i = 0;
         for (int j = 0; j < _figurasPorDeep.Length; j++)
         {
-            // The integer Random.Range excludes its maximum, so level 1 (3 to 5) gives 3 or 4
-            // figures, never 5.
-            _figurasPorDeep[j] = UnityEngine.Random.Range(_levelMinFigs, _levelMaxFigs);
+            // The integer Random.Range excludes its maximum, hence + 1: level 1 (3 to 5) gives 3,
+            // 4 or 5 figures.
+            _figurasPorDeep[j] = UnityEngine.Random.Range(_levelMinFigs, _levelMaxFigs + 1);
             i += _figurasPorDeep[j];
         }
 
-            // Width _levelMaxFigs always fits, since each count is below the maximum.
+            // Width _levelMaxFigs always fits, since no count is above the maximum.
             _levelDeepFigsOrder = new int[this._levelDeep, this._levelMaxFigs];
             _levelFigsOrder = new int[i];
             int figAddIndex = 0;

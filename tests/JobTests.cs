@@ -243,14 +243,16 @@ public class JobTests
 			Engine.Prefab(laser._prefab_LaserRayo);
 		});
 		Engine.Load(0);
-		laser.setPosition(new Vector3(0, 1, 0));
+		laser.setPosition(new Vector3(-1, 1.5f, 0));
 		Assert.Equal(45f, laser._laser_Tubo.transform.eulerAngles.z, 3);
 		GameObject ray = laser.transform.GetChild(0).gameObject;
 		Assert.Equal("explosion", ray.GetComponent<SpriteRenderer>().sprite.name);
 		Engine.Wait(0.25f);
-		Assert.Equal(1f, ray.transform.position.y, 3);
+		Assert.Equal(1.5f, ray.transform.position.y, 3);
 		Engine.Wait(0.2f);
 		Assert.False(ray);
+		laser.setPosition(new Vector3(0, 3, 0));
+		Assert.Equal(0f, laser._laser_Tubo.transform.eulerAngles.z, 3);
 	}
 
 	[Fact]

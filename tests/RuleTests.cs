@@ -21,7 +21,7 @@ public class RuleTests
 				List<int> flat = new List<int>();
 				for (int d = 0; d < generator._levelDeep; d++)
 				{
-					Assert.InRange(generator._figurasPorDeep[d], generator._levelMinFigs, generator._levelMaxFigs - 1);
+					Assert.InRange(generator._figurasPorDeep[d], generator._levelMinFigs, generator._levelMaxFigs);
 					for (int f = 0; f < generator._figurasPorDeep[d]; f++) flat.Add(generator._levelDeepFigsOrder[d, f]);
 				}
 				Assert.Equal(flat, generator._levelFigsOrder);
