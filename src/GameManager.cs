@@ -215,8 +215,8 @@ public class GameManager : MonoBehaviour {
 		}else{
 			//seguir jalando
 			
-			int childture = transform.GetChild(1).childCount;
-			int[] childData = getChildData(childture);
+			int childCount = transform.GetChild(1).childCount;
+			int[] childData = getChildData(childCount);
 			int[] repeatedChildData = getRepeatedTypes(childData);
 			
 			getDeepData();
@@ -270,12 +270,12 @@ public class GameManager : MonoBehaviour {
 	
 	public void instantiateFigura(int idFigura, Vector3 initPos){
 		//profundidad de los elementos siempre en continuo 
-		GameObject star = (GameObject)Instantiate(_AllFiguras[idFigura],new Vector3(initPos.x,initPos.y,initPos.z),Quaternion.identity);
-		star.GetComponent<FiguraObject>().setAlienType(idFigura);
-		star.GetComponent<FiguraObject>().setGameMan(this);
-		star.transform.parent = transform.GetChild(1).transform;
+		GameObject figura = (GameObject)Instantiate(_AllFiguras[idFigura],new Vector3(initPos.x,initPos.y,initPos.z),Quaternion.identity);
+		figura.GetComponent<FiguraObject>().setAlienType(idFigura);
+		figura.GetComponent<FiguraObject>().setGameMan(this);
+		figura.transform.parent = transform.GetChild(1).transform;
 		
-		iTween.ScaleTo(star,new Vector3(_levelMan._levelFigSize,_levelMan._levelFigSize,_levelMan._levelFigSize),0.1f);
+		iTween.ScaleTo(figura,new Vector3(_levelMan._levelFigSize,_levelMan._levelFigSize,_levelMan._levelFigSize),0.1f);
 	}
 	
 	/// <summary>
@@ -395,10 +395,10 @@ public class GameManager : MonoBehaviour {
 	
 	public void setIncorrectCrossGUI(){
 		Vector3 posSig = _sigFigura.transform.position;
-		GameObject correct = (GameObject)Instantiate(Obj_Gui_Incorrect,new Vector3(posSig.x,posSig.y,posSig.z-0.2f),Quaternion.identity);
-		correct.name = "_Incorrect_"+_actualDeep;
-		correct.transform.parent = transform.GetChild(0).GetChild(_actualDeep).transform;
-		Destroy(correct,1);
+		GameObject incorrect = (GameObject)Instantiate(Obj_Gui_Incorrect,new Vector3(posSig.x,posSig.y,posSig.z-0.2f),Quaternion.identity);
+		incorrect.name = "_Incorrect_"+_actualDeep;
+		incorrect.transform.parent = transform.GetChild(0).GetChild(_actualDeep).transform;
+		Destroy(incorrect,1);
 	}
 	
 	/// <summary>
