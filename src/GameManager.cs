@@ -270,7 +270,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void instantiateFigura(int idFigura, Vector3 initPos){
 		//profundidad de los elementos siempre en continuo 
-		GameObject figura = (GameObject)Instantiate(_AllFiguras[idFigura],new Vector3(initPos.x,initPos.y,initPos.z),Quaternion.identity);
+		GameObject figura = (GameObject)Instantiate(_AllFiguras[idFigura],initPos,Quaternion.identity);
 		figura.GetComponent<FiguraObject>().setAlienType(idFigura);
 		figura.GetComponent<FiguraObject>().setGameMan(this);
 		figura.transform.parent = transform.GetChild(1).transform;
@@ -311,7 +311,7 @@ public class GameManager : MonoBehaviour {
 				//poner en las vecvl las correctamente
 				if(child == 0){
 					//el actual poner en el sigFigura			
-					transform.GetChild(0).GetChild(_actualDeep).GetChild(child).transform.position = new Vector3(_sigFigura.transform.position.x,_sigFigura.transform.position.y,_sigFigura.transform.position.z);
+					transform.GetChild(0).GetChild(_actualDeep).GetChild(child).transform.position = _sigFigura.transform.position;
 				}else{
 					//lasd demas posiciones
 					transform.GetChild(0).GetChild(_actualDeep).GetChild(child).transform.position = 
