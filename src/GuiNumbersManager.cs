@@ -90,13 +90,13 @@ public class GuiNumbersManager : MonoBehaviour {
 	}
 
 	public void setInCenterOfParent(){
-		Vector3 parensta = transform.GetChild(0).position;
+		Vector3 firstChildPos = transform.GetChild(0).position;
 		for(int child=0; child < transform.childCount   ; child++){
 			if(transform.childCount == 1){
-				transform.GetChild(child).position = new Vector3(parensta.x-0.27f,parensta.y,parensta.z-0.1f);
+				transform.GetChild(child).position = new Vector3(firstChildPos.x-0.27f,firstChildPos.y,firstChildPos.z-0.1f);
 			}else{
 				float bondsOfParent = transform.parent.GetComponent<Renderer>().bounds.size.x;
-				transform.GetChild(child).position = new Vector3(parensta.x-(bondsOfParent/2)+((bondsOfParent/2)-0.15f)*(child-1),parensta.y,parensta.z-0.1f);
+				transform.GetChild(child).position = new Vector3(firstChildPos.x-(bondsOfParent/2)+((bondsOfParent/2)-0.15f)*(child-1),firstChildPos.y,firstChildPos.z-0.1f);
 			}
 		}
 	}
