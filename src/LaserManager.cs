@@ -30,8 +30,7 @@ public class LaserManager : MonoBehaviour
     {
         // Sets the tube upright again, so the rotation below does not add to an earlier one.
         _laser_Tubo.transform.eulerAngles = new Vector3(0, 0, 0);
-        Vector3 o = _laser_Tubo.transform.position;
-        Vector3 startPos = new Vector3(o.x, _laser_Tubo.transform.position.y + .5f, _laser_Tubo.transform.position.z - .5f);
+        Vector3 startPos = new Vector3(_laser_Tubo.transform.position.x, _laser_Tubo.transform.position.y + .5f, _laser_Tubo.transform.position.z - .5f);
         // The angle from the left of the direction from start to click on the screen's plane:
         // 90 straight above, so 90-angle turns the upright tube toward the click.
         float angle = Vector3.Angle(new Vector3(-1, 0, 0), new Vector3(_clickPoint.x - startPos.x, _clickPoint.y - startPos.y, 0));
