@@ -88,8 +88,7 @@ public class LevelSelectorManager : MonoBehaviour {
             // 11 goes to row 2.
             if(i > (5 * _actualRow))
             {
-                Vector3 vector = this.transform.position;
-                yPosition = vector.y - (1.2f * _actualRow);
+                yPosition = this.transform.position.y - (1.2f * _actualRow);
                 // Resets x to the column start for every row after the first.
                 posInit.x = this.transform.position.x;//Nucesitamos iniciar la columna correctam
                 
