@@ -79,7 +79,7 @@ public class GUIProgressBar : MonoBehaviour {
 					float _scaleSprite = (_progressValue * ((_actualPercentage/_totalPercentage) * _totalScaleSteps));
 					// This simplifies to _actualPercentage / 100; after 30 of 60 seconds the y
 					// scale becomes 0.5.
-					float _scaleSpriteRatio = (_scaleSprite *1) / (_progressValue * _totalScaleSteps);
+					float _scaleSpriteRatio = _scaleSprite / (_progressValue * _totalScaleSteps);
 					iTween.ScaleTo (_gobjSprite, new Vector3 (_spriteScale.x, (1 - _scaleSpriteRatio), _spriteScale.z), 0.5f);
 					_spritePosX = _parentPosition.x + (_spriteToAnim.bounds.size.x/2);
 					float _calcHeightScale = (_spriteHeight/2) /_totalScaleSteps;
