@@ -241,18 +241,18 @@ public class LevelGeneratorManager : MonoBehaviour {
         //Determinamos los Valores Basicos para la creacion del Nivel
         //Cuantas Figuras Por Deep
         _figurasPorDeep = new int[this._levelDeep];
-        int i = 0;
+        int totalFigs = 0;
         for (int j = 0; j < _figurasPorDeep.Length; j++)
         {
             // The integer Random.Range excludes its maximum, hence + 1: level 1 (3 to 5) gives 3,
             // 4 or 5 figures.
             _figurasPorDeep[j] = UnityEngine.Random.Range(_levelMinFigs, _levelMaxFigs + 1);
-            i += _figurasPorDeep[j];
+            totalFigs += _figurasPorDeep[j];
         }
 
             // Width _levelMaxFigs always fits, since no count is above the maximum.
             _levelDeepFigsOrder = new int[this._levelDeep, this._levelMaxFigs];
-            _levelFigsOrder = new int[i];
+            _levelFigsOrder = new int[totalFigs];
             int figAddIndex = 0;
 
             int[] tipoPorNivel = new int[1];
