@@ -81,8 +81,8 @@ namespace UnityEngine
 		{
 			SpriteRenderer r = go.GetComponent<SpriteRenderer>();
 			Vector3 size = r != null && r.sprite != null ? r.sprite.bounds.size : Vector3.one;
-			Vector3 k = go.transform.localScale;
-			return new Vector3(size.x * Math.Abs(k.x), size.y * Math.Abs(k.y), 0);
+			Vector3 scale = go.transform.localScale;
+			return new Vector3(size.x * Math.Abs(scale.x), size.y * Math.Abs(scale.y), 0);
 		}
 
 		internal static bool Holds(GameObject go, Vector3 point)
