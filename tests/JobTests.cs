@@ -1,4 +1,4 @@
-// One test a job of the design's list, through the levels that the program builds.
+// One test for each thing the game does, through the levels that the program builds.
 using System;
 using System.IO;
 using System.Linq;
